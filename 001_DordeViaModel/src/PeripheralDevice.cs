@@ -203,9 +203,9 @@ namespace DordeVia.Model
                     Thread.Sleep(200);
                 }
 
-                // Any status other than SUCCESS is raised as ZSDKProcessException carrying the
-                // full server response.
-                if (command.CurrentResponse.Status != ResponseStatus.SUCCESS)
+                // Any status other than OK, the server's success, is raised as
+                // ZSDKProcessException carrying the full server response.
+                if (command.CurrentResponse.Status != ResponseStatus.OK)
                 {
                     throw new ZSDKProcessException(command.CurrentResponse);
                 }
@@ -400,7 +400,7 @@ namespace DordeVia.Model
         public CommandCompleteTransaction CompleteTransactionAsync(bool wentOnline, byte[] authCode,
             EventHandler receiveResponseAction = null, EventHandler<ResponseStatus> commandFinishedAction = null)
         {
-            return SendCommand<CommandCompleteTransaction>(new object[] { true, new byte[2] }, null, null, async: true);
+            return SendCommand<CommandCompleteTransaction>(new object[] { wentOnline, authCode }, receiveResponseAction, commandFinishedAction, async: true);
         }
     }
 }

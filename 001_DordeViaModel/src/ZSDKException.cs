@@ -10,7 +10,7 @@ namespace DordeVia.Model
         { }
     }
     /// <summary>
-    /// Raised by synchronous sends when the server response status is not SUCCESS.
+    /// Raised by synchronous sends when the server response status is not OK.
     /// </summary>
     public class ZSDKProcessException : Exception
     {

@@ -53,9 +53,9 @@ namespace DordeVia.Model.Client.PAE
             if (adfLogging != null) payload.ADFLogging = adfLogging;
             if (notAcceptedEnabled != null) payload.NotAccepted_Enabled = notAcceptedEnabled;
             // The displaySystemScreenDisabled value is written under the
-            // DisableSystemScreen_Disabled key; true and false are sent as given, with no
-            // inversion.
-            if (displaySystemScreenDisabled != null) payload.DisableSystemScreen_Disabled = displaySystemScreenDisabled;
+            // DisplaySystemScreen_Disabled key, the name the configuration is read back under;
+            // true and false are sent as given, with no inversion.
+            if (displaySystemScreenDisabled != null) payload.DisplaySystemScreen_Disabled = displaySystemScreenDisabled;
             if (posActiveAck != null) payload.POS_ActiveAck = posActiveAck;
             if (posActiveAckRepeat != null) payload.POS_ActiveAck_Repeat = posActiveAckRepeat;
             if (fullEmvEnabled != null) payload.FullEMVMode_Enabled = fullEmvEnabled;
@@ -64,7 +64,7 @@ namespace DordeVia.Model.Client.PAE
             // The payload is serialized to a JSON string before it is handed to the service call,
             // so it travels as text inside the request and is not a nested object.
             base.GenerateData(ServiceName.PAE_UpdateConfiguration, 1,
-                JsonConvert.SerializeObject(payload)
+                JsonConvert.SerializeObject((object)payload)
             );
         }
 

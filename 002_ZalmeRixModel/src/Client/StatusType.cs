@@ -1,0 +1,11 @@
+namespace ZalmeRix.Model.Client
+{
+    /// <summary>
+    /// The status the client reports in a <see cref="ClientResponse"/> to a server command.
+    /// </summary>
+    public enum StatusType
+    {
+        OK,
+        Unsupported
+    }
+}
