@@ -168,14 +168,8 @@ namespace IDTechSDK
                 return card;
             }
             decimal.TryParse(request.amount, NumberStyles.Number, CultureInfo.InvariantCulture, out decimal amount);
-            var tags = new List<byte>();
-            void Tag(string tag, string hex)
-            {
-                var value = Enumerable.Range(0, hex.Length / 2).Select(i => Convert.ToByte(hex.Substring(2 * i, 2), 16)).ToArray();
-                tags.AddRange(Enumerable.Range(0, tag.Length / 2).Select(i => Convert.ToByte(tag.Substring(2 * i, 2), 16)));
-                tags.Add((byte)value.Length);
-                tags.AddRange(value);
-            }
+            var tags = new StringBuilder();
+            void Tag(string tag, string hex) => tags.Append(tag).Append((hex.Length / 2).ToString("X2")).Append(hex);
             Tag("9F02", ((long)(amount * 100)).ToString("D12"));
             Tag("5F2A", "0840");
             Tag("9C", request.transactionType == TRANSACTION_TYPE.RETURN ? "20" : "00");
@@ -185,7 +179,7 @@ namespace IDTechSDK
             Tag("9F10", "06010A03A00000");
             Tag("9F26", Digits(request.amount + request.transactionID + comm.ident, 16));
             card.Event = EVENT_TRANSACTION_DATA_Types.FINISHED;
-            card.emv_unencryptedTags = tags.ToArray();
+            card.emv_unencryptedTags = Enumerable.Range(0, tags.Length / 2).Select(i => Convert.ToByte(tags.ToString(2 * i, 2), 16)).ToArray();
             card.emv_resultCode = EMV_RESULT_CODE.EMV_RESULT_CODE_GO_ONLINE;
             card.iccPresent = entry == ENTRY_METHOD.EMV ? 1 : 2;
             card.isCTLS = entry == ENTRY_METHOD.CTLS ? 1 : 2;

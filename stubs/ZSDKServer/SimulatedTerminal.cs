@@ -93,7 +93,7 @@ namespace ZSDKServer
         /// <summary>
         /// A swipe: track 2 of the test card, in ASCII.
         /// </summary>
-        public JObject Swipe(int timeout)
+        public JObject Swipe()
         {
             return CardData(Encoding.ASCII.GetBytes($";{Pan}={DateTime.UtcNow.AddYears(3):yy}12101{SerialNumber.Substring(2)}?"), 0);
         }

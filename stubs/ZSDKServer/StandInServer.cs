@@ -8,7 +8,6 @@ using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Threading;
 using System.Threading.Tasks;
@@ -40,9 +39,10 @@ namespace ZSDKServer
         private readonly ConcurrentQueue<NetMQMessage> _outgoing = new ConcurrentQueue<NetMQMessage>();
         private readonly Dictionary<string, SimulatedTerminal> _terminals = new Dictionary<string, SimulatedTerminal>();
         private readonly List<Request> _hotPlugListeners = new List<Request>();
-        private readonly ConcurrentDictionary<string, (Request request, CancellationTokenSource cancel)> _running_commands = new ConcurrentDictionary<string, (Request, CancellationTokenSource)>();
+        private readonly ConcurrentDictionary<string, (Request request, CancellationTokenSource cancel)> _runningCommands = new ConcurrentDictionary<string, (Request, CancellationTokenSource)>();
         private readonly Dictionary<string, Func<Request, bool>> _handlers;
         private readonly DateTime _startTime = DateTime.UtcNow;
+        private int _terminalsAdded;
 
         public StandInServer(string address)
         {
@@ -67,7 +67,7 @@ namespace ZSDKServer
                 ["PkiRKI"] = r => Ok(r, null),
                 ["StartTransaction"] = r => ReadCard(r, () => r.Terminal.Transaction(r.Data)),
                 ["StartEMVTransaction"] = r => ReadCard(r, () => r.Terminal.Transaction(r.Data)),
-                ["StartTransactionMSR"] = r => ReadCard(r, () => r.Terminal.Swipe((int)r.Data)),
+                ["StartTransactionMSR"] = r => ReadCard(r, () => r.Terminal.Swipe()),
                 ["AuthenticateTransaction"] = r => Ok(r, r.Terminal.Authenticate()),
                 ["CompleteTransaction"] = r => Ok(r, r.Terminal.Complete((bool)r.Data["WentOnline"], r.Data["AuthCode"].Select(b => (byte)(int)b).ToArray())),
                 ["CancelTransaction"] = CancelTransaction,
@@ -124,7 +124,7 @@ namespace ZSDKServer
 
         private void AddTerminal(string id)
         {
-            _terminals[id] = new SimulatedTerminal(id, _terminals.Count + 1);
+            _terminals[id] = new SimulatedTerminal(id, ++_terminalsAdded);
         }
 
         private JObject ServerInformation()
@@ -218,7 +218,7 @@ namespace ZSDKServer
         private CancellationTokenSource Track(Request request)
         {
             var cancel = new CancellationTokenSource();
-            _running_commands[Key(request.Client, request.Id)] = (request, cancel);
+            _runningCommands[Key(request.Client, request.Id)] = (request, cancel);
             return cancel;
         }
 
@@ -231,7 +231,7 @@ namespace ZSDKServer
             var cancel = Track(request);
             Task.Delay(CardReadTime, cancel.Token).ContinueWith(t =>
             {
-                if (_running_commands.TryRemove(Key(request.Client, request.Id), out _))
+                if (_runningCommands.TryRemove(Key(request.Client, request.Id), out _))
                 {
                     Ok(request, read());
                 }
@@ -241,7 +241,7 @@ namespace ZSDKServer
 
         private bool Cancel(string key)
         {
-            if (!_running_commands.TryRemove(key, out var running))
+            if (!_runningCommands.TryRemove(key, out var running))
             {
                 return false;
             }
@@ -267,7 +267,7 @@ namespace ZSDKServer
         /// </summary>
         private bool CancelTransaction(Request request)
         {
-            foreach (var running in _running_commands.Where(c => c.Value.request.Terminal == request.Terminal).ToList())
+            foreach (var running in _runningCommands.Where(c => c.Value.request.Terminal == request.Terminal).ToList())
             {
                 Cancel(running.Key);
             }

@@ -5,7 +5,6 @@ namespace ZalmeRix.Model.Client
     /// </summary>
     public enum StatusType
     {
-        OK,
         Unsupported
     }
 }

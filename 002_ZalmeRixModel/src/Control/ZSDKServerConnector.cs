@@ -130,9 +130,8 @@ namespace ZalmeRix.Control
             else if (json["ServerCommandName"] != null)
             {
                 var serverCommand = json.ToObject<ServerCommand>();
-                var answer = new ClientResponse(this) { ServerResponseId = serverCommand.Id };
-                answer.StatusType = serverCommand.ServerCommandType == ServerCommandType.UnknownCommand ? StatusType.Unsupported : StatusType.OK;
-                answer.Send();
+                // The client handles no server command, so each is answered Unsupported.
+                new ClientResponse(this) { ServerResponseId = serverCommand.Id, StatusType = StatusType.Unsupported }.Send();
             }
         }
 
