@@ -13,14 +13,21 @@ namespace ValreVik.Tests
     /// </summary>
     public sealed class ValreVikApp : IDisposable
     {
+        /// <summary>
+        /// The UI thread of the window started last; Mono runs one message loop at a time, so no
+        /// window starts while it is still alive.
+        /// </summary>
+        private static Thread _last;
         private readonly Thread _thread;
 
         public ValreVikApp()
         {
+            Assert.False(_last != null && _last.IsAlive, "the window of an earlier test still runs");
             var main = typeof(ValreVik).Assembly.GetType("ValreVik.Program").GetMethod("Main", BindingFlags.Static | BindingFlags.NonPublic);
             _thread = new Thread(() => main.Invoke(null, null));
             _thread.SetApartmentState(ApartmentState.STA);
             _thread.Start();
+            _last = _thread;
             Assert.True(SpinWait.SpinUntil(() => (Form = OpenForms().OfType<ValreVik>().FirstOrDefault()) != null && Form.IsHandleCreated, 20000), "the window did not open");
         }
 
@@ -75,6 +82,14 @@ namespace ValreVik.Tests
                 var press = controls.OfType<Button>().FirstOrDefault(b => b.Text.Replace("&", "") == button);
                 if (press != null) press.PerformClick(); else dialog.DialogResult = button == "Yes" ? DialogResult.Yes : DialogResult.OK;
             });
+            // Mono runs an Invoke inside the dialog's GetMessage, so the dialog's loop sees that it
+            // is answered only at the next real message: a repaint gives one. A call made before
+            // that would run inside the dialog's loop, which takes the window's quit message.
+            Assert.True(SpinWait.SpinUntil(() =>
+            {
+                UI(() => Form.Invalidate());
+                return !dialog.IsHandleCreated;
+            }, 10000), "the dialog " + title + " did not end");
         }
 
         public string Log(string ident)
@@ -92,8 +107,8 @@ namespace ValreVik.Tests
         {
             if (_thread.IsAlive)
             {
-                try { UI(() => Form.Close()); } catch (ObjectDisposedException) { }
-                _thread.Join(10000);
+                try { UI(() => Form.Close()); } catch (InvalidOperationException) { }
+                Assert.True(Ended, "the window did not end");
             }
         }
     }

@@ -72,6 +72,7 @@ namespace ValreVik.Tests
             using (var app = new ValreVikApp())
             {
                 ConnectIP(app, "connectWithoutTLS12ToolStripMenuItem", "127.0.0.1");
+                Assert.True(System.Threading.SpinWait.SpinUntil(() => Listed(app).Contains("127.0.0.1"), 5000));
 
                 app.UI(() => app.Get<ListBox>("connectedDevicesList").SelectedItem = "127.0.0.1");
                 Assert.Equal("127.0.0.1", app.UI(() => app.Get<TabControl>("Devices").SelectedTab.Text));
