@@ -81,7 +81,8 @@ namespace ValreVik
 
         /// <summary>
         /// Cache from device ident to the read-only log TextBox on that ident's tab, filled by
-        /// getLogTab when it clones a tab and by getTabObject after a control scan.
+        /// getLogTab when it clones a tab and by getTabObject after a control scan, and emptied
+        /// for a title when its tab is removed or renamed.
         /// </summary>
         private Dictionary<string, TextBox> resultsDict = new Dictionary<string, TextBox>();
         /// <summary>
@@ -1222,8 +1223,8 @@ namespace ValreVik
         /// <summary>
         /// Removes the tab titled ident. The last remaining tab is never removed: its log is
         /// cleared, it is retitled "No Device" and its button is retagged to match, so getLogTab
-        /// can take it over for the next device. Exceptions inside are caught and the method
-        /// returns.
+        /// can take it over for the next device. Either way the controls cached under ident are
+        /// dropped. Exceptions inside are caught and the method returns.
         /// </summary>
         private void removeTab(string ident)
         {
@@ -1268,6 +1269,12 @@ namespace ValreVik
                     return;
                 }
                 catch { return; }
+                finally
+                {
+                    // Controls cached under this title belong to a page that is gone or renamed.
+                    resultsDict.Remove(ident);
+                    buttonDict.Remove(ident);
+                }
             }
         }
 
@@ -1302,8 +1309,9 @@ namespace ValreVik
                 if ((Devices.TabCount == 1) && (Devices.TabPages[0].Text.Equals("No Device")))
                 {
                     // Takeover: the placeholder's log is cleared, the tab and its button are
-                    // renamed to the ident, and a Config is registered; the placeholder is assumed
-                    // to still hold its log box and button.
+                    // renamed to the ident, their "No Device" cache entries are dropped, and a
+                    // Config is registered; the placeholder is assumed to still hold its log box
+                    // and button.
                     TextBox results = (TextBox)getTabObject(Devices.TabPages[0], 1);
                     results.Text = "";
 
@@ -1311,6 +1319,8 @@ namespace ValreVik
                     Devices.TabPages[0].Text = ident;
 
                     button.Tag = ident;
+                    resultsDict.Remove("No Device");
+                    buttonDict.Remove("No Device");
 
                     if (!config.ContainsKey(ident))
                     {

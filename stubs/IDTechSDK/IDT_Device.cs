@@ -35,6 +35,10 @@ namespace IDTechSDK
         /// </summary>
         internal static readonly IDTechComm UsbReader = new IDTechComm { ident = "VP3300-USB-0001", type = IDT_DEVICE_Types.IDT_DEVICE_VP3300, connection = DEVICE_INTERFACE_Types.SDK_HID };
         internal static readonly List<IDTechComm> Connections = new List<IDTechComm>();
+        /// <summary>
+        /// The reader that is telling of its disconnect.
+        /// </summary>
+        internal static IDTechComm Leaving;
         private static CallBackIP _callback;
         private static string _current = "";
 
@@ -111,11 +115,17 @@ namespace IDTechSDK
             return comm;
         }
 
+        /// <summary>
+        /// Closes a reader. It tells of its disconnect while getComm still knows it, but no longer
+        /// among the connections, so a list rebuilt on the event leaves it out.
+        /// </summary>
         internal static void Disconnect(IDTechComm comm)
         {
             lock (Connections) Connections.Remove(comm);
             if (_current == comm.ident) _current = _path = "";
+            Leaving = comm;
             Raise(comm, DeviceState.DISCONNECTED);
+            Leaving = null;
         }
 
         /// <summary>
@@ -221,7 +231,7 @@ namespace IDTechSDK
 
         public static IDTechComm getComm(string ident)
         {
-            lock (IDT_Device.Connections) return IDT_Device.Connections.FirstOrDefault(c => c.ident == ident);
+            lock (IDT_Device.Connections) return IDT_Device.Connections.FirstOrDefault(c => c.ident == ident) ?? (IDT_Device.Leaving?.ident == ident ? IDT_Device.Leaving : null);
         }
 
         public static IDTechComm getComm(IDT_DEVICE_Types type, DEVICE_INTERFACE_Types connection, string ident)

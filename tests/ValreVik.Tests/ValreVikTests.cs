@@ -85,17 +85,29 @@ namespace ValreVik.Tests
         }
 
         [Fact]
-        public void RescanFindsTheUSBReaderAgain()
+        public void RescanFindsTheUSBReaderAgainWithATabOfItsOwn()
         {
             using (var app = new ValreVikApp())
             {
-                app.Click("disconnectToolStripMenuItem");
-                app.WaitFor("app", "Disconnected");
+                ConnectIP(app, "connectWithoutTLS12ToolStripMenuItem", "127.0.0.1");
+                Assert.True(System.Threading.SpinWait.SpinUntil(() => Listed(app).Contains("127.0.0.1"), 5000));
+                foreach (string reader in new[] { UsbReader, "127.0.0.1" })
+                {
+                    app.UI(() => app.Get<ListBox>("connectedDevicesList").SelectedItem = reader);
+                    app.Click("disconnectToolStripMenuItem");
+                    Assert.True(System.Threading.SpinWait.SpinUntil(() => !Listed(app).Contains(reader), 5000));
+                }
+                Assert.Equal(new[] { "No Device" }, Tabs(app));
 
                 app.Click("rescanForDevicesToolStripMenuItem");
 
                 Assert.True(System.Threading.SpinWait.SpinUntil(() => Listed(app).Contains(UsbReader), 5000));
                 Assert.Equal(new[] { UsbReader }, Tabs(app));
+                Type(app, "Amount", "21.60");
+                var button = app.UI(() => app.Get<TabControl>("Devices").TabPages[0].Controls.OfType<Button>().Single());
+                app.Form.BeginInvoke(new Action(button.PerformClick));
+                app.WaitFor(UsbReader, "TRANSACTION SUCCESSFUL");
+                Assert.Matches("Approved Amount: +21.60", app.Log(UsbReader));
             }
         }
 
@@ -148,10 +160,12 @@ namespace ValreVik.Tests
                 app.UI(() => app.Get<ListBox>("connectedDevicesList").SelectedItem = "127.0.0.1");
                 app.Click("disconnectToolStripMenuItem");
                 Assert.True(System.Threading.SpinWait.SpinUntil(() => Tabs(app).SequenceEqual(new[] { UsbReader }), 5000));
+                app.WaitFor("app", "Disconnected UniPayIII (SDK_IP) 127.0.0.1");
 
                 app.Click("disconnectToolStripMenuItem");
                 Assert.True(System.Threading.SpinWait.SpinUntil(() => Tabs(app).SequenceEqual(new[] { "No Device" }), 5000));
                 Assert.Empty(Listed(app));
+                app.WaitFor("app", "Disconnected VP3300 (SDK_HID) " + UsbReader);
 
                 app.Click("disconnectToolStripMenuItem");
                 app.Answer("No Device");
