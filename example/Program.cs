@@ -22,6 +22,11 @@ T Run<T>(T command) where T : ClientCommand
 }
 
 var login = Run(new CommandClientLogin());
+if (login.Status != ZalmeRix.Model.Server.ResponseStatus.OK)
+{
+    Console.WriteLine($"Could not log in to the ZSDK server at {address}.");
+    return;
+}
 Console.WriteLine($"Application id: {login.CurrentResponsePayload?.ApplicationUniqueId}");
 
 var info = Run(new CommandServerInformation()).CurrentResponsePayload;

@@ -356,7 +356,7 @@ namespace DordeVia.Model
 
         public CommandAuthenticateTransaction AuthenticateTransaction(EventHandler receiveResponseAction, EventHandler<ResponseStatus> commandFinishedAction)
         {
-            return SendCommand<CommandAuthenticateTransaction>(false);
+            return SendCommand<CommandAuthenticateTransaction>(null, receiveResponseAction, commandFinishedAction, async: false);
         }
 
         public CommandStartEMVTransaction CommandStartEMVTransactionAsync(TransactionEMVDataRequest startTransactionData,

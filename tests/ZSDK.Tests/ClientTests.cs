@@ -52,6 +52,7 @@ namespace ZSDK.Tests
 
             Assert.Equal(Environment.MachineName, info.ServerHardwareInfo.DeviceId);
             Assert.Equal(1, info.ProtocolVersion);
+            Assert.Matches(@"^\d{4}-\d\d-\d\dT\d\d:\d\d:\d\d\.\d{3}Z$", info.ServerStartTime);
         }
 
         [Fact]
@@ -67,8 +68,14 @@ namespace ZSDK.Tests
         public void HotPlugEventsArriveForEachPlugAndUnplug()
         {
             var events = new System.Collections.Concurrent.BlockingCollection<DeviceHotPlugData>();
+            string firmware = null;
             CommandReceiveDevicesHotPlugEvent listener = null;
-            listener = new CommandReceiveDevicesHotPlugEvent((sender, e) => events.Add(listener.CurrentResponsePayload));
+            listener = new CommandReceiveDevicesHotPlugEvent((sender, e) =>
+            {
+                var data = listener.CurrentResponsePayload;
+                if (data.IsConnected) firmware = new PeripheralDevice(data.DeviceId, _standIn.Connector).GetFirmwareVersion();
+                events.Add(data);
+            });
             _standIn.Connector.SendCommand(listener);
             Thread.Sleep(300);
 
@@ -78,6 +85,7 @@ namespace ZSDK.Tests
             Assert.True(events.TryTake(out var unplugged, 5000));
 
             Assert.True(plugged.IsConnected);
+            Assert.StartsWith("NEO v2.0.", firmware);
             Assert.Contains("NEO2-0042", plugged.CurrentDeviceList);
             Assert.False(unplugged.IsConnected);
             Assert.DoesNotContain("NEO2-0042", unplugged.CurrentDeviceList);
@@ -130,7 +138,10 @@ namespace ZSDK.Tests
             var device = FirstDevice();
             Finish(done => device.StartTransactionAsync(new StartTransactionRequestData(7, 0, 0x00, 30, false), null, done));
 
-            var authenticated = device.AuthenticateTransaction(null, null);
+            var received = new ManualResetEventSlim();
+            var finished = new ManualResetEventSlim();
+            var authenticated = device.AuthenticateTransaction((sender, e) => received.Set(), (sender, status) => finished.Set());
+            Assert.True(received.Wait(5000) && finished.Wait(5000));
             var completed = Finish(done => device.CompleteTransactionAsync(true, new byte[] { 0x30, 0x30 }, null, done));
             var display = _standIn.Run(new CommandDisplayOnlineAuth(device.GetID, 0x05, new byte[] { 0x30, 0x30 }, new byte[] { 0x26, 0x12, 0x18 }, new byte[] { 0x10, 0x00, 0x00 }));
             var result = _standIn.Run(new CommandRetrieveTransactionResult(device.GetID, new byte[] { 0x9F, 0x02, 0x8A }));

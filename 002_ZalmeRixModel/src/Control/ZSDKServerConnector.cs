@@ -5,7 +5,9 @@ using Newtonsoft.Json.Linq;
 using NLog;
 using System;
 using System.Collections.Concurrent;
+using System.Collections.Generic;
 using System.Threading;
+using System.Threading.Tasks;
 using ZalmeRix.Model.Client;
 using ZalmeRix.Model.Server;
 
@@ -15,6 +17,8 @@ namespace ZalmeRix.Control
     /// Connection to a ZSDK server over ZeroMQ. Commands go out as one JSON message each; a
     /// receive loop routes each <see cref="ServerResponse"/> to its command by ResponseId, answers
     /// each <see cref="ServerCommand"/> and moves commands that get no reply in time to Timeout.
+    /// A command's replies and timeout, and so its handlers, run in turn off the receive loop, so
+    /// a handler may send a command and wait for its reply.
     /// </summary>
     public class ZSDKServerConnector : IDisposable
     {
@@ -115,15 +119,19 @@ namespace ZalmeRix.Control
 
         private void Receive(string message)
         {
-            var json = JObject.Parse(message);
+            // Values reach the commands as the server wrote them: date-like strings stay strings.
+            var json = JsonConvert.DeserializeObject<JObject>(message, new JsonSerializerSettings { DateParseHandling = DateParseHandling.None });
             if (json["ResponseId"] != null)
             {
                 var response = json.ToObject<ServerResponse>();
                 lock (_commandLock)
                 {
-                    if (_commands.TryGetValue(response.ResponseId, out var command) && !command.TaskFinished)
+                    if (_commands.TryGetValue(response.ResponseId, out var command))
                     {
-                        command.ReceivedResponse(response);
+                        Dispatch(command, () =>
+                        {
+                            if (!command.TaskFinished) command.ReceivedResponse(response);
+                        });
                     }
                 }
             }
@@ -141,13 +149,39 @@ namespace ZalmeRix.Control
             {
                 foreach (var command in _commands.Values)
                 {
-                    // Reading IsTimeout moves an overdue command to Timeout.
-                    if (command.TaskFinished || command.IsTimeout)
+                    if (command.TaskFinished)
                     {
                         _commands.TryRemove(command.Id, out _);
+                        _work.Remove(command.Id);
+                    }
+                    else if (!_work.TryGetValue(command.Id, out var work) || work.IsCompleted)
+                    {
+                        // Reading IsTimeout moves an overdue command to Timeout.
+                        Dispatch(command, () => _ = command.IsTimeout);
                     }
                 }
             }
+        }
+
+        /// <summary>
+        /// runs work for a command on the thread pool once the command's earlier work is done
+        /// </summary>
+        /// <param name="command"></param>
+        /// <param name="work"></param>
+        private void Dispatch(ClientCommand command, Action work)
+        {
+            _work.TryGetValue(command.Id, out var previous);
+            _work[command.Id] = (previous ?? Task.CompletedTask).ContinueWith(done =>
+            {
+                try
+                {
+                    work();
+                }
+                catch (Exception e)
+                {
+                    _logger.Error(e, "Could not handle server message");
+                }
+            }, TaskScheduler.Default);
         }
 
         #region members
@@ -156,6 +190,7 @@ namespace ZalmeRix.Control
         private volatile bool _running = true;
         private readonly object _commandLock = new object();
         private readonly ConcurrentDictionary<int, ClientCommand> _commands = new ConcurrentDictionary<int, ClientCommand>();
+        private readonly Dictionary<int, Task> _work = new Dictionary<int, Task>();
         private readonly ConcurrentQueue<string> _outgoing = new ConcurrentQueue<string>();
         private readonly Logger _logger = ZSDKClientSession.GetInstance().GetLogger();
         #endregion
