@@ -119,8 +119,7 @@ namespace ZalmeRix.Control
 
         private void Receive(string message)
         {
-            // Values reach the commands as the server wrote them: date-like strings stay strings.
-            var json = JsonConvert.DeserializeObject<JObject>(message, new JsonSerializerSettings { DateParseHandling = DateParseHandling.None });
+            var json = JsonConvert.DeserializeObject<JObject>(message, _readSettings);
             if (json["ResponseId"] != null)
             {
                 var response = json.ToObject<ServerResponse>();
@@ -185,6 +184,10 @@ namespace ZalmeRix.Control
         }
 
         #region members
+        /// <summary>
+        /// Values reach the commands as the server wrote them: date-like strings stay strings.
+        /// </summary>
+        private static readonly JsonSerializerSettings _readSettings = new JsonSerializerSettings { DateParseHandling = DateParseHandling.None };
         private readonly DealerSocket _socket;
         private readonly Thread _loop;
         private volatile bool _running = true;
