@@ -28,7 +28,9 @@ namespace ValreVik.Tests
             _thread.SetApartmentState(ApartmentState.STA);
             _thread.Start();
             _last = _thread;
-            Assert.True(SpinWait.SpinUntil(() => (Form = OpenForms().OfType<ValreVik>().FirstOrDefault()) != null && Form.IsHandleCreated, 20000), "the window did not open");
+            // Mono reports the handle a moment before the form takes invocations: until then
+            // InvokeRequired is false on every thread and Invoke runs on the caller's thread.
+            Assert.True(SpinWait.SpinUntil(() => (Form = OpenForms().OfType<ValreVik>().FirstOrDefault()) != null && Form.IsHandleCreated && Form.InvokeRequired, 20000), "the window did not open");
         }
 
         public ValreVik Form { get; private set; }
