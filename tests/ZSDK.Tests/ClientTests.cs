@@ -8,6 +8,7 @@ using System;
 using System.Linq;
 using System.Threading;
 using ZalmeRix.Control;
+using ZalmeRix.Model;
 using ZalmeRix.Model.Client;
 using ZalmeRix.Model.Server;
 
@@ -43,6 +44,26 @@ namespace ZSDK.Tests
 
             Assert.Equal(ResponseStatus.OK, login.Status);
             Assert.True(Guid.TryParse(login.CurrentResponsePayload.ApplicationUniqueId, out _));
+
+            TestApplicationInfo.Use("2.1.3");
+            try
+            {
+                var shortVersion = _standIn.Run(new CommandClientLogin());
+                Assert.Equal(ResponseStatus.OK, shortVersion.Status);
+                Assert.Equal(300u, ((LoginData)shortVersion.GetAttachedContent()["Data"]).ApplicationVersionCode);
+            }
+            finally
+            {
+                TestApplicationInfo.Use(null);
+            }
+        }
+
+        private sealed class TestApplicationInfo : ApplicationInfo
+        {
+            public static void Use(string version)
+            {
+                Instance = version == null ? null : new TestApplicationInfo { _version = version, _applicationName = "Tests" };
+            }
         }
 
         [Fact]
@@ -109,6 +130,19 @@ namespace ZSDK.Tests
             var selfCheck = device.Get24HRSelfCheckTime();
             Assert.Equal(3, selfCheck.Hours);
             Assert.Equal(30, selfCheck.Minutes);
+        }
+
+        [Fact]
+        public void TMSInfoAndMacAddressAreReadFromByteArrays()
+        {
+            var tms = new ServerResponseDataTMSInfo(JObject.Parse(@"{ DateTime: [36, 1, 21], ReaderModelNumber: 'NEO2', FirmwareVersion: 'NEO v2.0.1',
+                HardwareVersion: 'A', SerialNumber: 'SN00000001', LastSwipe: [36, 1, 20], LifetimeTotalSwipe: 12, LastDip: [], LifetimeTotalDip: 0,
+                LastTap: [], LifetimeTotalTap: 0, RebootCount: 3, ReaderUptimeSinceLastReboot: 60, ReaderLifetimeUptime: 600, TamperStatus: 'None',
+                InsertRemoveICCCardCounter: [0, 2] }"));
+            new ServerResponseDataMacAddress(JObject.Parse("{ MacAddress: [0, 28, 122, 0, 0, 1] }"));
+
+            Assert.Equal("SN00000001", tms.SerialNumber);
+            Assert.Equal(12u, tms.LifetimeTotalSwipe);
         }
 
         [Fact]

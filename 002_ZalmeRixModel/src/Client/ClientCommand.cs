@@ -258,10 +258,9 @@ namespace ZalmeRix.Model.Client
         /// <returns></returns>
         private static int GetCurrentCommandId()
         {
-            // The value is read again after the increment rather than using the return value of
-            // Interlocked.Increment. The first id issued is 101.
-            Interlocked.Increment(ref _currentCommandId);
-            return _currentCommandId;
+            // The value returned by the increment is used, so commands built at once on several
+            // threads get distinct ids. The first id issued is 101.
+            return Interlocked.Increment(ref _currentCommandId);
         }
 
         /// <summary>
@@ -299,7 +298,7 @@ namespace ZalmeRix.Model.Client
         /// YYYY-MM-DDTHH:mm:ss.ssZ or YYYY-MM-DDTHH:mm:ss.ss+/-HH:mm
         /// this represents the time when the command is sent out
         /// </summary>
-        public string Timestamp => StartTime.ToString("yyyy-MM-ddTHH:mm:ss.fffZ");
+        public string Timestamp => StartTime.ToString("yyyy-MM-ddTHH:mm:ss.fffZ", System.Globalization.CultureInfo.InvariantCulture);
 
         /// <summary>
         /// handle server response and notify both the client and the library of the received response
@@ -366,7 +365,9 @@ namespace ZalmeRix.Model.Client
             ResponseStatus.Pending,
             ResponseStatus.OK,
             ResponseStatus.Failed,
-            ResponseStatus.Timeout
+            ResponseStatus.Unsupported,
+            ResponseStatus.Timeout,
+            ResponseStatus.Canceled
         };
 
         /// <summary>

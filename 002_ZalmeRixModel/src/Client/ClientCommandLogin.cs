@@ -78,12 +78,11 @@ namespace ZalmeRix.Model.Client
                 ApplicationName = applicationInfo.ApplicationName;
                 ApplicationVersion = applicationInfo.Version;
             }
-            // The version needs at least four numeric parts. With fewer parts the indexing below
-            // throws, and non-numeric parts make ConvertToUInt32 throw. A null Version from
-            // ApplicationInfo throws at Split.
+            // A missing build or revision number counts as 0. Non-numeric parts make ConvertToUInt32
+            // throw, and a null Version from ApplicationInfo throws at Split.
             uint[] versionComponents = Array.ConvertAll(ApplicationVersion.Split('.'), s => Convert.ToUInt32(s));
-            var buildVersion = versionComponents[2];
-            var revisionVersion = versionComponents[3];
+            var buildVersion = versionComponents.Length > 2 ? versionComponents[2] : 0;
+            var revisionVersion = versionComponents.Length > 3 ? versionComponents[3] : 0;
             ApplicationVersionCode = 0 + 100 * buildVersion + revisionVersion;
 
             Extra = extra;

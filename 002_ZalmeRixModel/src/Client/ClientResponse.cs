@@ -29,7 +29,7 @@ namespace ZalmeRix.Model.Client
         /// the response timestamp in UTC format in one of the following form:
         /// YYYY-MM-DDTHH:mm:ss.ssZ or YYYY-MM-DDTHH:mm:ss.ss+/-HH:mm
         /// </summary>
-        public string Timestamp => DateTime.UtcNow.ToString("yyyy-MM-ddTHH:mm:ss.fffZ");
+        public string Timestamp => DateTime.UtcNow.ToString("yyyy-MM-ddTHH:mm:ss.fffZ", System.Globalization.CultureInfo.InvariantCulture);
 
         /// <summary>
         /// The status is serialised as the enum name; the StatusType field itself is hidden from

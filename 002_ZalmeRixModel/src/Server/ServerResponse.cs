@@ -100,7 +100,7 @@ namespace ZalmeRix.Model.Server
         /// timstamp in UTC format in one of the following form:
         /// YYYY-MM-DDTHH:mm:ss.ssZ or YYYY-MM-DDTHH:mm:ss.ss+/-HH:mm
         /// </summary>
-        public string Timestamp => ReceiveTime.ToString("yyyy-MM-ddTHH:mm:ss.fffZ");
+        public string Timestamp => ReceiveTime.ToString("yyyy-MM-ddTHH:mm:ss.fffZ", System.Globalization.CultureInfo.InvariantCulture);
 
         /// <summary>
         /// receive time in UTC format
@@ -229,22 +229,22 @@ namespace ZalmeRix.Model.Server
         {
             // Every key must be present. A missing key or a count that does not fit in uint
             // throws, and the whole object is then not created.
-            _dateTime = data.GetValue("DateTime").Value<List<byte>>();
+            _dateTime = data.GetValue("DateTime").ToObject<List<byte>>();
             _readerModelNumber = data.GetValue("ReaderModelNumber").Value<string>();
             _firmwareVesion = data.GetValue("FirmwareVersion").Value<string>();
             _hardwareVersion = data.GetValue("HardwareVersion").Value<string>();
             _serialNumber = data.GetValue("SerialNumber").Value<string>();
-            _lastSwipe = data.GetValue("LastSwipe").Value<List<byte>>();
+            _lastSwipe = data.GetValue("LastSwipe").ToObject<List<byte>>();
             _lifetimeTotalSwipe = data.GetValue("LifetimeTotalSwipe").Value<uint>();
-            _lastDip = data.GetValue("LastDip").Value<List<byte>>();
+            _lastDip = data.GetValue("LastDip").ToObject<List<byte>>();
             _lifetimeTotalDip = data.GetValue("LifetimeTotalDip").Value<uint>();
-            _lastTap = data.GetValue("LastTap").Value<List<byte>>();
+            _lastTap = data.GetValue("LastTap").ToObject<List<byte>>();
             _lifetimeTotalTap = data.GetValue("LifetimeTotalTap").Value<uint>();
             _rebootCount = data.GetValue("RebootCount").Value<uint>();
             _readerUptimeSinceLastReboot = data.GetValue("ReaderUptimeSinceLastReboot").Value<uint>();
             _readerLifetimeUptime = data.GetValue("ReaderLifetimeUptime").Value<uint>();
             _tamperStatus = data.GetValue("TamperStatus").Value<string>();
-            _insertRemoveICCCardCounter = data.GetValue("InsertRemoveICCCardCounter").Value<List<byte>>();
+            _insertRemoveICCCardCounter = data.GetValue("InsertRemoveICCCardCounter").ToObject<List<byte>>();
         }
 
         /// <summary>
@@ -290,7 +290,7 @@ namespace ZalmeRix.Model.Server
         public ServerResponseDataMacAddress(JObject data)
         {
             // Only stored privately; the class exposes no public view of the address.
-            _macAddress = data.GetValue("MacAddress").Value<List<byte>>();
+            _macAddress = data.GetValue("MacAddress").ToObject<List<byte>>();
         }
 
         private List<byte> MacAddress => _macAddress;
