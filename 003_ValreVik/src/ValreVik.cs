@@ -403,9 +403,9 @@ namespace ValreVik
                     {
                         MessageCallBack(type, state, data, cardData, emvCallback, transactionResultCode, ident);
                     }));
-                    return;
                 }
                 catch { }
+                return;
             }
 
             // The connection is looked up by interface in a fixed order (EZUSB, UART, HID,
@@ -1511,7 +1511,8 @@ namespace ValreVik
             }
 
             SetOutputText("\r\n\r\nResponse received from Worldpay: " + resultCode.ToString() + "\r\n\r\n", ident);
-            SetOutputText(xmlResponse, ident);
+            // An empty text would clear the log, so a result without an XML reply writes none.
+            if (!string.IsNullOrEmpty(xmlResponse)) SetOutputText(xmlResponse, ident);
             // The receipt label from tsBox is written only when card data came back.
             if (cardData != null) SetOutputText(tsBox.Text + "\r\n\r\n", ident);
 
@@ -1609,9 +1610,15 @@ namespace ValreVik
                 // item order in the designer must follow that enum's order.
                 wpd.transactionType = (WorldPay.TRANSACTION_TYPE)transactiontype.SelectedIndex;
                 wpd.amount = Amount.Text;
-                // timeout must be an integer string such as "30"; Convert.ToInt32 throws
-                // otherwise, and this branch has no try block.
-                wpd.timeout = Convert.ToInt32(timeout.Text);
+                // timeout must be an integer string such as "30"; otherwise the transaction is not
+                // started and the shared log says so.
+                int seconds;
+                if (!int.TryParse(timeout.Text, out seconds))
+                {
+                    SetOutputText("Invalid Timeout provided", "app");
+                    return;
+                }
+                wpd.timeout = seconds;
                 wpd.isTest = demo.Checked;
                 wpd.msrOnly = msronly.Checked;
                 wpd.referenceNumber = referencenumber.Text;

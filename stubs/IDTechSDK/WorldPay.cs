@@ -142,7 +142,8 @@ namespace IDTechSDK
             }
             if (!hostReachable(false))
             {
-                callback(comm.type, new XElement("WorldpayResponse", new XElement("Result", "Host unreachable")).ToString(), RETURN_CODE.HOST_UNREACHABLE, card.emv_resultCode, comm.ident, card, null);
+                // The host never answered, so there is no XML reply.
+                callback(comm.type, null, RETURN_CODE.HOST_UNREACHABLE, card.emv_resultCode, comm.ident, card, null);
                 return;
             }
             Send(comm, request, card, entry, callback);

@@ -234,8 +234,12 @@ namespace ValreVik.Tests
         {
             using (var app = new ValreVikApp())
             {
-                Type(app, "Amount", "12.34");
+                Type(app, "timeout", "");
+                app.Click("ClearLogsButton");
+                app.WaitFor("app", "Invalid Timeout provided");
 
+                Type(app, "timeout", "30");
+                Type(app, "Amount", "12.34");
                 app.Click("ClearLogsButton");
 
                 app.WaitFor(UsbReader, "Start Transaction Successful");
@@ -337,6 +341,7 @@ namespace ValreVik.Tests
 
                     app.Click("ClearLogsButton");
                     app.WaitFor(UsbReader, "Response received from Worldpay: HOST_UNREACHABLE");
+                    Assert.Contains("9F0206000000000100", app.Log(UsbReader));
 
                     Check(app, "cbStore", true);
                     app.Click("ClearLogsButton");
