@@ -19,8 +19,8 @@ namespace ValreVik
             this.Devices = new System.Windows.Forms.TabControl();
             this.Device1 = new System.Windows.Forms.TabPage();
             this.tbOutput = new System.Windows.Forms.TextBox();
-            this.label58 = new System.Windows.Forms.Label();
-            this.ClearLogsButton = new System.Windows.Forms.Button();
+            this.deviceLogLabel = new System.Windows.Forms.Label();
+            this.executeTransactionButton = new System.Windows.Forms.Button();
             this.sdkOutput = new System.Windows.Forms.TextBox();
             this.panel7 = new System.Windows.Forms.Panel();
             this.connectedDevicesList = new System.Windows.Forms.ListBox();
@@ -84,18 +84,18 @@ namespace ValreVik
             this.tbTransactionID = new System.Windows.Forms.TextBox();
             this.tbMemo = new System.Windows.Forms.TextBox();
             this.cbMemo = new System.Windows.Forms.CheckBox();
-            this.button2 = new System.Windows.Forms.Button();
-            this.button1 = new System.Windows.Forms.Button();
+            this.pingWorldPayButton = new System.Windows.Forms.Button();
+            this.retrieveStoredTransactionsButton = new System.Windows.Forms.Button();
             this.usePassword = new System.Windows.Forms.CheckBox();
             this.tbPassword = new System.Windows.Forms.TextBox();
-            this.forwaredTransaction = new System.Windows.Forms.CheckBox();
+            this.forwardTransaction = new System.Windows.Forms.CheckBox();
             this.storeTransaction = new System.Windows.Forms.CheckBox();
             this.label5 = new System.Windows.Forms.Label();
-            this.tsBox = new System.Windows.Forms.TextBox();
+            this.tbReceiptLabel = new System.Windows.Forms.TextBox();
             this.enableCTLS = new System.Windows.Forms.CheckBox();
             this.duplicateoverrideflag = new System.Windows.Forms.CheckBox();
             this.duplicatecheckdisableflag = new System.Windows.Forms.CheckBox();
-            this.label4 = new System.Windows.Forms.Label();
+            this.lcdMessageLabel = new System.Windows.Forms.Label();
             this.panel6 = new System.Windows.Forms.Panel();
             this.label10 = new System.Windows.Forms.Label();
             this.license = new System.Windows.Forms.TextBox();
@@ -153,8 +153,8 @@ namespace ValreVik
             // 
             this.Device1.BackColor = System.Drawing.Color.LightGray;
             this.Device1.Controls.Add(this.tbOutput);
-            this.Device1.Controls.Add(this.label58);
-            this.Device1.Controls.Add(this.ClearLogsButton);
+            this.Device1.Controls.Add(this.deviceLogLabel);
+            this.Device1.Controls.Add(this.executeTransactionButton);
             this.Device1.Location = new System.Drawing.Point(8, 39);
             this.Device1.Margin = new System.Windows.Forms.Padding(4);
             this.Device1.Name = "Device1";
@@ -178,31 +178,31 @@ namespace ValreVik
             this.tbOutput.TabIndex = 63;
             this.tbOutput.Tag = "result";
             // 
-            // label58
+            // deviceLogLabel
             // 
-            this.label58.AutoSize = true;
-            this.label58.Dock = System.Windows.Forms.DockStyle.Top;
-            this.label58.Font = new System.Drawing.Font("Microsoft Sans Serif", 12F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.label58.Location = new System.Drawing.Point(4, 4);
-            this.label58.Margin = new System.Windows.Forms.Padding(4, 0, 4, 0);
-            this.label58.Name = "label58";
-            this.label58.Size = new System.Drawing.Size(195, 37);
-            this.label58.TabIndex = 80;
-            this.label58.Text = "Device Log:";
+            this.deviceLogLabel.AutoSize = true;
+            this.deviceLogLabel.Dock = System.Windows.Forms.DockStyle.Top;
+            this.deviceLogLabel.Font = new System.Drawing.Font("Microsoft Sans Serif", 12F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.deviceLogLabel.Location = new System.Drawing.Point(4, 4);
+            this.deviceLogLabel.Margin = new System.Windows.Forms.Padding(4, 0, 4, 0);
+            this.deviceLogLabel.Name = "deviceLogLabel";
+            this.deviceLogLabel.Size = new System.Drawing.Size(195, 37);
+            this.deviceLogLabel.TabIndex = 80;
+            this.deviceLogLabel.Text = "Device Log:";
             // 
-            // ClearLogsButton
+            // executeTransactionButton
             // 
-            this.ClearLogsButton.Dock = System.Windows.Forms.DockStyle.Bottom;
-            this.ClearLogsButton.Font = new System.Drawing.Font("Microsoft Sans Serif", 12F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.ClearLogsButton.Location = new System.Drawing.Point(4, 566);
-            this.ClearLogsButton.Margin = new System.Windows.Forms.Padding(4, 6, 4, 6);
-            this.ClearLogsButton.Name = "ClearLogsButton";
-            this.ClearLogsButton.Size = new System.Drawing.Size(1354, 60);
-            this.ClearLogsButton.TabIndex = 83;
-            this.ClearLogsButton.Tag = "No Device";
-            this.ClearLogsButton.Text = "Execute Transaction";
-            this.ClearLogsButton.UseVisualStyleBackColor = true;
-            this.ClearLogsButton.Click += new System.EventHandler(this.btnClearLogs_Click_1);
+            this.executeTransactionButton.Dock = System.Windows.Forms.DockStyle.Bottom;
+            this.executeTransactionButton.Font = new System.Drawing.Font("Microsoft Sans Serif", 12F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.executeTransactionButton.Location = new System.Drawing.Point(4, 566);
+            this.executeTransactionButton.Margin = new System.Windows.Forms.Padding(4, 6, 4, 6);
+            this.executeTransactionButton.Name = "executeTransactionButton";
+            this.executeTransactionButton.Size = new System.Drawing.Size(1354, 60);
+            this.executeTransactionButton.TabIndex = 83;
+            this.executeTransactionButton.Tag = "No Device";
+            this.executeTransactionButton.Text = "Execute Transaction";
+            this.executeTransactionButton.UseVisualStyleBackColor = true;
+            this.executeTransactionButton.Click += new System.EventHandler(this.executeTransactionButton_Click);
             // 
             // sdkOutput
             // 
@@ -321,91 +321,91 @@ namespace ValreVik
             this.bTMagToolStripMenuItem.Name = "bTMagToolStripMenuItem";
             this.bTMagToolStripMenuItem.Size = new System.Drawing.Size(284, 44);
             this.bTMagToolStripMenuItem.Text = "BTMag";
-            this.bTMagToolStripMenuItem.Click += new System.EventHandler(this.bTMagToolStripMenuItem_Click);
+            this.bTMagToolStripMenuItem.Click += new System.EventHandler(this.serialDeviceToolStripMenuItem_Click);
             // 
             // kioskIIIIVToolStripMenuItem
             // 
             this.kioskIIIIVToolStripMenuItem.Name = "kioskIIIIVToolStripMenuItem";
             this.kioskIIIIVToolStripMenuItem.Size = new System.Drawing.Size(284, 44);
             this.kioskIIIIVToolStripMenuItem.Text = "KioskIII";
-            this.kioskIIIIVToolStripMenuItem.Click += new System.EventHandler(this.bTMagToolStripMenuItem_Click);
+            this.kioskIIIIVToolStripMenuItem.Click += new System.EventHandler(this.serialDeviceToolStripMenuItem_Click);
             // 
             // k100ToolStripMenuItem
             // 
             this.k100ToolStripMenuItem.Name = "k100ToolStripMenuItem";
             this.k100ToolStripMenuItem.Size = new System.Drawing.Size(284, 44);
             this.k100ToolStripMenuItem.Text = "K100";
-            this.k100ToolStripMenuItem.Click += new System.EventHandler(this.bTMagToolStripMenuItem_Click);
+            this.k100ToolStripMenuItem.Click += new System.EventHandler(this.serialDeviceToolStripMenuItem_Click);
             // 
             // l100ToolStripMenuItem
             // 
             this.l100ToolStripMenuItem.Name = "l100ToolStripMenuItem";
             this.l100ToolStripMenuItem.Size = new System.Drawing.Size(284, 44);
             this.l100ToolStripMenuItem.Text = "L100";
-            this.l100ToolStripMenuItem.Click += new System.EventHandler(this.bTMagToolStripMenuItem_Click);
+            this.l100ToolStripMenuItem.Click += new System.EventHandler(this.serialDeviceToolStripMenuItem_Click);
             // 
             // miniSmartIIToolStripMenuItem
             // 
             this.miniSmartIIToolStripMenuItem.Name = "miniSmartIIToolStripMenuItem";
             this.miniSmartIIToolStripMenuItem.Size = new System.Drawing.Size(284, 44);
             this.miniSmartIIToolStripMenuItem.Text = "MiniSmartII";
-            this.miniSmartIIToolStripMenuItem.Click += new System.EventHandler(this.bTMagToolStripMenuItem_Click);
+            this.miniSmartIIToolStripMenuItem.Click += new System.EventHandler(this.serialDeviceToolStripMenuItem_Click);
             // 
             // nEO2ToolStripMenuItem
             // 
             this.nEO2ToolStripMenuItem.Name = "nEO2ToolStripMenuItem";
             this.nEO2ToolStripMenuItem.Size = new System.Drawing.Size(284, 44);
             this.nEO2ToolStripMenuItem.Text = "NEO2";
-            this.nEO2ToolStripMenuItem.Click += new System.EventHandler(this.bTMagToolStripMenuItem_Click);
+            this.nEO2ToolStripMenuItem.Click += new System.EventHandler(this.serialDeviceToolStripMenuItem_Click);
             // 
             // secureMagToolStripMenuItem
             // 
             this.secureMagToolStripMenuItem.Name = "secureMagToolStripMenuItem";
             this.secureMagToolStripMenuItem.Size = new System.Drawing.Size(284, 44);
             this.secureMagToolStripMenuItem.Text = "SecureMag";
-            this.secureMagToolStripMenuItem.Click += new System.EventHandler(this.bTMagToolStripMenuItem_Click);
+            this.secureMagToolStripMenuItem.Click += new System.EventHandler(this.serialDeviceToolStripMenuItem_Click);
             // 
             // spectrumProToolStripMenuItem
             // 
             this.spectrumProToolStripMenuItem.Name = "spectrumProToolStripMenuItem";
             this.spectrumProToolStripMenuItem.Size = new System.Drawing.Size(284, 44);
             this.spectrumProToolStripMenuItem.Text = "SpectrumPro";
-            this.spectrumProToolStripMenuItem.Click += new System.EventHandler(this.bTMagToolStripMenuItem_Click);
+            this.spectrumProToolStripMenuItem.Click += new System.EventHandler(this.serialDeviceToolStripMenuItem_Click);
             // 
             // vendiToolStripMenuItem
             // 
             this.vendiToolStripMenuItem.Name = "vendiToolStripMenuItem";
             this.vendiToolStripMenuItem.Size = new System.Drawing.Size(284, 44);
             this.vendiToolStripMenuItem.Text = "Vendi";
-            this.vendiToolStripMenuItem.Click += new System.EventHandler(this.bTMagToolStripMenuItem_Click);
+            this.vendiToolStripMenuItem.Click += new System.EventHandler(this.serialDeviceToolStripMenuItem_Click);
             // 
             // vendIIIToolStripMenuItem
             // 
             this.vendIIIToolStripMenuItem.Name = "vendIIIToolStripMenuItem";
             this.vendIIIToolStripMenuItem.Size = new System.Drawing.Size(284, 44);
             this.vendIIIToolStripMenuItem.Text = "VendIII";
-            this.vendIIIToolStripMenuItem.Click += new System.EventHandler(this.bTMagToolStripMenuItem_Click);
+            this.vendIIIToolStripMenuItem.Click += new System.EventHandler(this.serialDeviceToolStripMenuItem_Click);
             // 
             // vP8800ToolStripMenuItem
             // 
             this.vP8800ToolStripMenuItem.Name = "vP8800ToolStripMenuItem";
             this.vP8800ToolStripMenuItem.Size = new System.Drawing.Size(284, 44);
             this.vP8800ToolStripMenuItem.Text = "VP8800";
-            this.vP8800ToolStripMenuItem.Click += new System.EventHandler(this.bTMagToolStripMenuItem_Click);
+            this.vP8800ToolStripMenuItem.Click += new System.EventHandler(this.serialDeviceToolStripMenuItem_Click);
             // 
             // vP3300ToolStripMenuItem
             // 
             this.vP3300ToolStripMenuItem.Name = "vP3300ToolStripMenuItem";
             this.vP3300ToolStripMenuItem.Size = new System.Drawing.Size(284, 44);
             this.vP3300ToolStripMenuItem.Text = "VP3300";
-            this.vP3300ToolStripMenuItem.Click += new System.EventHandler(this.bTMagToolStripMenuItem_Click);
+            this.vP3300ToolStripMenuItem.Click += new System.EventHandler(this.serialDeviceToolStripMenuItem_Click);
             // 
             // l80ToolStripMenuItem
             // 
             this.l80ToolStripMenuItem.Name = "l80ToolStripMenuItem";
             this.l80ToolStripMenuItem.Size = new System.Drawing.Size(284, 44);
             this.l80ToolStripMenuItem.Text = "L80";
-            this.l80ToolStripMenuItem.Click += new System.EventHandler(this.bTMagToolStripMenuItem_Click);
+            this.l80ToolStripMenuItem.Click += new System.EventHandler(this.serialDeviceToolStripMenuItem_Click);
             // 
             // iPToolStripMenuItem
             // 
@@ -487,56 +487,56 @@ namespace ValreVik
             this.bDefault.Name = "bDefault";
             this.bDefault.Size = new System.Drawing.Size(415, 44);
             this.bDefault.Text = "Use Device Default Value";
-            this.bDefault.Click += new System.EventHandler(this.bDefault_Click);
+            this.bDefault.Click += new System.EventHandler(this.baudRate_Click);
             // 
             // b2400
             // 
             this.b2400.Name = "b2400";
             this.b2400.Size = new System.Drawing.Size(415, 44);
             this.b2400.Text = "2400";
-            this.b2400.Click += new System.EventHandler(this.bDefault_Click);
+            this.b2400.Click += new System.EventHandler(this.baudRate_Click);
             // 
             // b4800
             // 
             this.b4800.Name = "b4800";
             this.b4800.Size = new System.Drawing.Size(415, 44);
             this.b4800.Text = "4800";
-            this.b4800.Click += new System.EventHandler(this.bDefault_Click);
+            this.b4800.Click += new System.EventHandler(this.baudRate_Click);
             // 
             // b9600
             // 
             this.b9600.Name = "b9600";
             this.b9600.Size = new System.Drawing.Size(415, 44);
             this.b9600.Text = "9600";
-            this.b9600.Click += new System.EventHandler(this.bDefault_Click);
+            this.b9600.Click += new System.EventHandler(this.baudRate_Click);
             // 
             // b19200
             // 
             this.b19200.Name = "b19200";
             this.b19200.Size = new System.Drawing.Size(415, 44);
             this.b19200.Text = "19200";
-            this.b19200.Click += new System.EventHandler(this.bDefault_Click);
+            this.b19200.Click += new System.EventHandler(this.baudRate_Click);
             // 
             // b38400
             // 
             this.b38400.Name = "b38400";
             this.b38400.Size = new System.Drawing.Size(415, 44);
             this.b38400.Text = "38400";
-            this.b38400.Click += new System.EventHandler(this.bDefault_Click);
+            this.b38400.Click += new System.EventHandler(this.baudRate_Click);
             // 
             // b57600
             // 
             this.b57600.Name = "b57600";
             this.b57600.Size = new System.Drawing.Size(415, 44);
             this.b57600.Text = "57600";
-            this.b57600.Click += new System.EventHandler(this.bDefault_Click);
+            this.b57600.Click += new System.EventHandler(this.baudRate_Click);
             // 
             // b115200
             // 
             this.b115200.Name = "b115200";
             this.b115200.Size = new System.Drawing.Size(415, 44);
             this.b115200.Text = "115200";
-            this.b115200.Click += new System.EventHandler(this.bDefault_Click);
+            this.b115200.Click += new System.EventHandler(this.baudRate_Click);
             // 
             // baudRateToolStripMenuItem
             // 
@@ -620,18 +620,18 @@ namespace ValreVik
             this.panel1.Controls.Add(this.tbTransactionID);
             this.panel1.Controls.Add(this.tbMemo);
             this.panel1.Controls.Add(this.cbMemo);
-            this.panel1.Controls.Add(this.button2);
-            this.panel1.Controls.Add(this.button1);
+            this.panel1.Controls.Add(this.pingWorldPayButton);
+            this.panel1.Controls.Add(this.retrieveStoredTransactionsButton);
             this.panel1.Controls.Add(this.usePassword);
             this.panel1.Controls.Add(this.tbPassword);
-            this.panel1.Controls.Add(this.forwaredTransaction);
+            this.panel1.Controls.Add(this.forwardTransaction);
             this.panel1.Controls.Add(this.storeTransaction);
             this.panel1.Controls.Add(this.label5);
-            this.panel1.Controls.Add(this.tsBox);
+            this.panel1.Controls.Add(this.tbReceiptLabel);
             this.panel1.Controls.Add(this.enableCTLS);
             this.panel1.Controls.Add(this.duplicateoverrideflag);
             this.panel1.Controls.Add(this.duplicatecheckdisableflag);
-            this.panel1.Controls.Add(this.label4);
+            this.panel1.Controls.Add(this.lcdMessageLabel);
             this.panel1.Controls.Add(this.panel6);
             this.panel1.Controls.Add(this.Amount);
             this.panel1.Controls.Add(this.label3);
@@ -828,27 +828,27 @@ namespace ValreVik
             this.cbMemo.Text = "Use Memo";
             this.cbMemo.UseVisualStyleBackColor = true;
             // 
-            // button2
+            // pingWorldPayButton
             // 
-            this.button2.Location = new System.Drawing.Point(396, 504);
-            this.button2.Margin = new System.Windows.Forms.Padding(6);
-            this.button2.Name = "button2";
-            this.button2.Size = new System.Drawing.Size(284, 44);
-            this.button2.TabIndex = 50;
-            this.button2.Text = "Ping WorldPay Servers";
-            this.button2.UseVisualStyleBackColor = true;
-            this.button2.Click += new System.EventHandler(this.button2_Click);
+            this.pingWorldPayButton.Location = new System.Drawing.Point(396, 504);
+            this.pingWorldPayButton.Margin = new System.Windows.Forms.Padding(6);
+            this.pingWorldPayButton.Name = "pingWorldPayButton";
+            this.pingWorldPayButton.Size = new System.Drawing.Size(284, 44);
+            this.pingWorldPayButton.TabIndex = 50;
+            this.pingWorldPayButton.Text = "Ping WorldPay Servers";
+            this.pingWorldPayButton.UseVisualStyleBackColor = true;
+            this.pingWorldPayButton.Click += new System.EventHandler(this.pingWorldPayButton_Click);
             // 
-            // button1
+            // retrieveStoredTransactionsButton
             // 
-            this.button1.Location = new System.Drawing.Point(36, 504);
-            this.button1.Margin = new System.Windows.Forms.Padding(6);
-            this.button1.Name = "button1";
-            this.button1.Size = new System.Drawing.Size(352, 44);
-            this.button1.TabIndex = 49;
-            this.button1.Text = "Retrieve Stored Transactions List";
-            this.button1.UseVisualStyleBackColor = true;
-            this.button1.Click += new System.EventHandler(this.button1_Click);
+            this.retrieveStoredTransactionsButton.Location = new System.Drawing.Point(36, 504);
+            this.retrieveStoredTransactionsButton.Margin = new System.Windows.Forms.Padding(6);
+            this.retrieveStoredTransactionsButton.Name = "retrieveStoredTransactionsButton";
+            this.retrieveStoredTransactionsButton.Size = new System.Drawing.Size(352, 44);
+            this.retrieveStoredTransactionsButton.TabIndex = 49;
+            this.retrieveStoredTransactionsButton.Text = "Retrieve Stored Transactions List";
+            this.retrieveStoredTransactionsButton.UseVisualStyleBackColor = true;
+            this.retrieveStoredTransactionsButton.Click += new System.EventHandler(this.retrieveStoredTransactionsButton_Click);
             // 
             // usePassword
             // 
@@ -869,17 +869,17 @@ namespace ValreVik
             this.tbPassword.Size = new System.Drawing.Size(196, 31);
             this.tbPassword.TabIndex = 47;
             // 
-            // forwaredTransaction
+            // forwardTransaction
             // 
-            this.forwaredTransaction.AutoSize = true;
-            this.forwaredTransaction.Location = new System.Drawing.Point(290, 417);
-            this.forwaredTransaction.Margin = new System.Windows.Forms.Padding(6);
-            this.forwaredTransaction.Name = "forwaredTransaction";
-            this.forwaredTransaction.Size = new System.Drawing.Size(241, 29);
-            this.forwaredTransaction.TabIndex = 46;
-            this.forwaredTransaction.Text = "Forward Transaction";
-            this.forwaredTransaction.UseVisualStyleBackColor = true;
-            this.forwaredTransaction.CheckedChanged += new System.EventHandler(this.forwaredTransaction_CheckedChanged);
+            this.forwardTransaction.AutoSize = true;
+            this.forwardTransaction.Location = new System.Drawing.Point(290, 417);
+            this.forwardTransaction.Margin = new System.Windows.Forms.Padding(6);
+            this.forwardTransaction.Name = "forwardTransaction";
+            this.forwardTransaction.Size = new System.Drawing.Size(241, 29);
+            this.forwardTransaction.TabIndex = 46;
+            this.forwardTransaction.Text = "Forward Transaction";
+            this.forwardTransaction.UseVisualStyleBackColor = true;
+            this.forwardTransaction.CheckedChanged += new System.EventHandler(this.forwardTransaction_CheckedChanged);
             // 
             // storeTransaction
             // 
@@ -903,13 +903,13 @@ namespace ValreVik
             this.label5.TabIndex = 44;
             this.label5.Text = "Receipt Label";
             // 
-            // tsBox
+            // tbReceiptLabel
             // 
-            this.tsBox.Location = new System.Drawing.Point(688, 362);
-            this.tsBox.Margin = new System.Windows.Forms.Padding(6);
-            this.tsBox.Name = "tsBox";
-            this.tsBox.Size = new System.Drawing.Size(244, 31);
-            this.tsBox.TabIndex = 43;
+            this.tbReceiptLabel.Location = new System.Drawing.Point(688, 362);
+            this.tbReceiptLabel.Margin = new System.Windows.Forms.Padding(6);
+            this.tbReceiptLabel.Name = "tbReceiptLabel";
+            this.tbReceiptLabel.Size = new System.Drawing.Size(244, 31);
+            this.tbReceiptLabel.TabIndex = 43;
             // 
             // enableCTLS
             // 
@@ -948,16 +948,16 @@ namespace ValreVik
             this.duplicatecheckdisableflag.Text = "Duplicate Check Disable Flag";
             this.duplicatecheckdisableflag.UseVisualStyleBackColor = true;
             // 
-            // label4
+            // lcdMessageLabel
             // 
-            this.label4.AutoSize = true;
-            this.label4.Font = new System.Drawing.Font("Microsoft Sans Serif", 15.75F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.label4.Location = new System.Drawing.Point(26, 13);
-            this.label4.Margin = new System.Windows.Forms.Padding(6, 0, 6, 0);
-            this.label4.Name = "label4";
-            this.label4.Size = new System.Drawing.Size(447, 48);
-            this.label4.TabIndex = 37;
-            this.label4.Text = "Worldpay Transaction";
+            this.lcdMessageLabel.AutoSize = true;
+            this.lcdMessageLabel.Font = new System.Drawing.Font("Microsoft Sans Serif", 15.75F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.lcdMessageLabel.Location = new System.Drawing.Point(26, 13);
+            this.lcdMessageLabel.Margin = new System.Windows.Forms.Padding(6, 0, 6, 0);
+            this.lcdMessageLabel.Name = "lcdMessageLabel";
+            this.lcdMessageLabel.Size = new System.Drawing.Size(447, 48);
+            this.lcdMessageLabel.TabIndex = 37;
+            this.lcdMessageLabel.Text = "Worldpay Transaction";
             // 
             // panel6
             // 
@@ -1274,8 +1274,8 @@ namespace ValreVik
             this.Name = "ValreVik";
             this.StartPosition = System.Windows.Forms.FormStartPosition.Manual;
             this.Text = "ValreVik";
-            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.UniPayDemo_FormClosing);
-            this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.UniversalSDKDemo_FormClosed);
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.ValreVik_FormClosing);
+            this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.ValreVik_FormClosed);
             this.Devices.ResumeLayout(false);
             this.Device1.ResumeLayout(false);
             this.Device1.PerformLayout();
@@ -1302,8 +1302,8 @@ namespace ValreVik
         private System.Windows.Forms.TabControl Devices;
         private System.Windows.Forms.TabPage Device1;
         private System.Windows.Forms.TextBox tbOutput;
-        private System.Windows.Forms.Button ClearLogsButton;
-        private System.Windows.Forms.Label label58;
+        private System.Windows.Forms.Button executeTransactionButton;
+        private System.Windows.Forms.Label deviceLogLabel;
         private System.Windows.Forms.TextBox sdkOutput;
         private System.Windows.Forms.Panel panel7;
         private System.Windows.Forms.ListBox connectedDevicesList;
@@ -1376,20 +1376,20 @@ namespace ValreVik
         private System.Windows.Forms.Label label13;
         private System.Windows.Forms.Label label12;
         private System.Windows.Forms.TextBox accountToken;
-        private System.Windows.Forms.Label label4;
+        private System.Windows.Forms.Label lcdMessageLabel;
         private System.Windows.Forms.CheckBox duplicateoverrideflag;
         private System.Windows.Forms.CheckBox duplicatecheckdisableflag;
         private System.Windows.Forms.CheckBox returnRequest;
         private System.Windows.Forms.ToolStripMenuItem configureSelectedDeviceToolStripMenuItem;
         private System.Windows.Forms.CheckBox enableCTLS;
-        private System.Windows.Forms.TextBox tsBox;
+        private System.Windows.Forms.TextBox tbReceiptLabel;
         private System.Windows.Forms.Label label5;
         private System.Windows.Forms.CheckBox storeTransaction;
-        private System.Windows.Forms.CheckBox forwaredTransaction;
+        private System.Windows.Forms.CheckBox forwardTransaction;
         private System.Windows.Forms.CheckBox usePassword;
         private System.Windows.Forms.TextBox tbPassword;
-        private System.Windows.Forms.Button button2;
-        private System.Windows.Forms.Button button1;
+        private System.Windows.Forms.Button pingWorldPayButton;
+        private System.Windows.Forms.Button retrieveStoredTransactionsButton;
         private System.Windows.Forms.CheckBox cbMemo;
         private System.Windows.Forms.TextBox tbMemo;
         private System.Windows.Forms.TextBox tbTransactionID;

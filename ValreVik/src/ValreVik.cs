@@ -69,7 +69,7 @@ namespace ValreVik
         private bool formIsClosing = false;
         /// <summary>
         /// Serial baud rate chosen in the Baud Rate menu; 0 means the device default and is what
-        /// bTMagToolStripMenuItem_Click passes in that case.
+        /// serialDeviceToolStripMenuItem_Click passes in that case.
         /// </summary>
         private int baud = 0;
         /// <summary>
@@ -147,11 +147,9 @@ namespace ValreVik
         /// </summary>
         private bool isVP8800()
         {
-            string ident1 = (string)this.connectedDevicesList.SelectedItem;
-            string ident2 = (string)this.connectedDevicesList.SelectedItem;
-            if (ident1 == null) ident1 = "";
-            if (ident2 == null) ident2 = "";
-            return ident1.Equals("VP8800") || ident2.Equals("VP8800") || ident1.Equals(NEONAME) || ident2.Equals("NEO2");
+            string ident = (string)this.connectedDevicesList.SelectedItem;
+            if (ident == null) ident = "";
+            return ident.Equals("VP8800") || ident.Equals(NEONAME);
         }
 
         private void closeAllDevices()
@@ -160,10 +158,10 @@ namespace ValreVik
         }
 
         /// <summary>
-        /// Closes every SDK connection while the form is closing; UniversalSDKDemo_FormClosed then
+        /// Closes every SDK connection while the form is closing; ValreVik_FormClosed then
         /// exits the application.
         /// </summary>
-        private void UniPayDemo_FormClosing(object sender, FormClosingEventArgs e)
+        private void ValreVik_FormClosing(object sender, FormClosingEventArgs e)
         {
             closeAllDevices();
         }
@@ -206,7 +204,7 @@ namespace ValreVik
             List<string> connectedUSB = IDTechSDK.Profile.getAllConnections();
 
             string lastSelection = "";
-            bool prevSelctionFound = false;
+            bool prevSelectionFound = false;
 
             if (connectedDevicesList != null && connectedDevicesList.SelectedItem != null)
             {
@@ -257,7 +255,7 @@ namespace ValreVik
                         {
                             if (lastSelection.Equals(ident))
                             {
-                                prevSelctionFound = true;
+                                prevSelectionFound = true;
                             }
                         }
                     }
@@ -269,7 +267,7 @@ namespace ValreVik
             // device type.
             if (connectedDevicesList.Items.Count > 0)
             {
-                if (prevSelctionFound)
+                if (prevSelectionFound)
                 {
                     connectedDevicesList.SelectedItem = lastSelection;
                 }
@@ -313,7 +311,7 @@ namespace ValreVik
                 }
                 else
                 {
-                    TabPage support = getLogTab(id);
+                    getLogTab(id);
                 }
             }
             // Whatever is still in toDelete belongs to a device that has gone.
@@ -417,11 +415,11 @@ namespace ValreVik
             if (comm == null) comm = Profile.getComm(type, DEVICE_INTERFACE_Types.SDK_UART_ANDROID, ident);
             if (comm == null) comm = Profile.getComm(type, DEVICE_INTERFACE_Types.SDK_IP, ident);
 
-            DEVICE_INTERFACE_Types deviceConenctionType = DEVICE_INTERFACE_Types.IDT_NONE;
+            DEVICE_INTERFACE_Types deviceConnectionType = DEVICE_INTERFACE_Types.IDT_NONE;
 
             if (comm != null)
             {
-                deviceConenctionType = comm.getDeviceConnection();
+                deviceConnectionType = comm.getDeviceConnection();
             }
 
             if (comm != null)
@@ -445,7 +443,7 @@ namespace ValreVik
                 // Connect: logs to the shared box, refreshes list and tabs, and adopts this ident
                 // as sel if nothing is selected yet.
                 case DeviceState.CONNECTED:
-                    SetOutputText(GetTimestamp() + "\nConnected " + Profile.IDT_DEVICE_String(type, deviceConenctionType, ident), "app");
+                    SetOutputText(GetTimestamp() + "\nConnected " + Profile.IDT_DEVICE_String(type, deviceConnectionType, ident), "app");
                     refreshDevices();
 
                     if (sel == null || sel.Length == 0)
@@ -465,7 +463,7 @@ namespace ValreVik
                             sel = "";
                         }
                     }
-                    SetOutputText(GetTimestamp() + "\nDisconnected " + Profile.IDT_DEVICE_String(type, deviceConenctionType, ident), "app");
+                    SetOutputText(GetTimestamp() + "\nDisconnected " + Profile.IDT_DEVICE_String(type, deviceConnectionType, ident), "app");
                     refreshDevices();
 
 
@@ -479,7 +477,7 @@ namespace ValreVik
 
                 case DeviceState.SELECTED:
 
-                    SetOutputText("\nSDK Default Device =  " + Profile.IDT_DEVICE_String(type, deviceConenctionType, "", null), "app");
+                    SetOutputText("\nSDK Default Device =  " + Profile.IDT_DEVICE_String(type, deviceConnectionType, "", null), "app");
 
                     break;
                 // Only FINISHED, MSR_DATA and PIN events are formatted by displayCardData; other
@@ -1049,7 +1047,7 @@ namespace ValreVik
         }
 
         /// <summary>
-        /// Renders an LCD message list into label4 and the device log. Bytes are read in pairs: a
+        /// Renders an LCD message list into lcdMessageLabel and the device log. Bytes are read in pairs: a
         /// mode byte with the high bit set means the next byte is a message id, looked up by
         /// getLCDDisplayMessage and appended. A mode byte without it makes the array raw ASCII
         /// text, taken from index 1 and dropping the last byte. Example: {0x01,'H','i',0x00} gives
@@ -1075,13 +1073,13 @@ namespace ValreVik
                         // byte and the final byte are left out.
                         byte[] rest = new byte[message.Length - 2];
                         Array.Copy(message, 1, rest, 0, rest.Length);
-                        label4.Text = Encoding.ASCII.GetString(rest);
+                        lcdMessageLabel.Text = Encoding.ASCII.GetString(rest);
                         SetOutputText("\r\n" + Encoding.ASCII.GetString(rest) + "\r\n", ident);
                         return;
                     }
                 }
             }
-            label4.Text = result.ToString();
+            lcdMessageLabel.Text = result.ToString();
             SetOutputText("\r\n" + result.ToString() + "\r\n", ident);
         }
 
@@ -1296,8 +1294,8 @@ namespace ValreVik
         /// Returns, and if needed creates, the log tab for ident. null, "" and "app" give null, so
         /// their output goes to sdkOutput. A lone "No Device" placeholder is taken over and
         /// renamed; an existing tab is found by title. Otherwise a new page is cloned from the
-        /// first page, with button, heading and log box cloned from the designer's ClearLogsButton,
-        /// label58 and tbOutput.
+        /// first page, with button, heading and log box cloned from the designer's executeTransactionButton,
+        /// deviceLogLabel and tbOutput.
         /// </summary>
         private TabPage getLogTab(string ident)
         {
@@ -1357,8 +1355,8 @@ namespace ValreVik
                 Button newButton = new Button();
                 newTab.Controls.Add(newButton);
 
-                Label label58copy = new Label();
-                newTab.Controls.Add(label58copy);
+                Label deviceLogLabelCopy = new Label();
+                newTab.Controls.Add(deviceLogLabelCopy);
 
                 TextBox tbOutputCopy = new TextBox();
                 newTab.Controls.Add(tbOutputCopy);
@@ -1376,30 +1374,30 @@ namespace ValreVik
                 }
                 buttonDict.Add(ident, newButton);
 
-                PropertyInfo[] buttonInfo = this.ClearLogsButton.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance | BindingFlags.SetProperty);
+                PropertyInfo[] buttonInfo = this.executeTransactionButton.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance | BindingFlags.SetProperty);
                 foreach (PropertyInfo info in buttonInfo)
                 {
                     if (copySource(info.Name))
                     {
-                        object val = info.GetValue(ClearLogsButton, null);
+                        object val = info.GetValue(executeTransactionButton, null);
                         info.SetValue(newButton, val, null);
                     }
                 }
 
-                // The copied Tag is replaced by the ident, which btnClearLogs_Click_1 reads on
+                // The copied Tag is replaced by the ident, which executeTransactionButton_Click reads on
                 // click; Click must be wired here because handlers are not properties and are not
                 // copied.
                 newButton.Tag = ident;
-                newButton.Click += new EventHandler(this.btnClearLogs_Click_1);
+                newButton.Click += new EventHandler(this.executeTransactionButton_Click);
 
 
-                PropertyInfo[] labelInfo = this.label58.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance | BindingFlags.SetProperty);
+                PropertyInfo[] labelInfo = this.deviceLogLabel.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance | BindingFlags.SetProperty);
                 foreach (PropertyInfo info in labelInfo)
                 {
                     if (copySource(info.Name))
                     {
-                        object val = info.GetValue(label58, null);
-                        info.SetValue(label58copy, val, null);
+                        object val = info.GetValue(deviceLogLabel, null);
+                        info.SetValue(deviceLogLabelCopy, val, null);
                     }
                 }
 
@@ -1430,7 +1428,7 @@ namespace ValreVik
                 // log box to the front last lets the Fill box take the space left between the Top
                 // heading and the Bottom button.
                 newButton.BringToFront();
-                label58copy.BringToFront();
+                deviceLogLabelCopy.BringToFront();
                 tbOutputCopy.BringToFront();
                 return newTab;
             }
@@ -1513,8 +1511,8 @@ namespace ValreVik
             SetOutputText("\r\n\r\nResponse received from Worldpay: " + resultCode.ToString() + "\r\n\r\n", ident);
             // An empty text would clear the log, so a result without an XML reply writes none.
             if (!string.IsNullOrEmpty(xmlResponse)) SetOutputText(xmlResponse, ident);
-            // The receipt label from tsBox is written only when card data came back.
-            if (cardData != null) SetOutputText(tsBox.Text + "\r\n\r\n", ident);
+            // The receipt label from tbReceiptLabel is written only when card data came back.
+            if (cardData != null) SetOutputText(tbReceiptLabel.Text + "\r\n\r\n", ident);
 
             if (receipt != null)
             {
@@ -1529,7 +1527,7 @@ namespace ValreVik
         /// new transaction from the panel fields. Start status is logged here; the final result
         /// comes back through WPCallback.
         /// </summary>
-        private void btnClearLogs_Click_1(object sender, EventArgs e)
+        private void executeTransactionButton_Click(object sender, EventArgs e)
         {
             IDTechSDK.WorldPay.bypassNetworkChecking = bypassNetworkChecking.Checked;
             IDTechSDK.IDT_Device.setCallbackIP(MessageCallBack, "");
@@ -1537,7 +1535,7 @@ namespace ValreVik
             // A null text clears this device's log before the new run.
             SetOutputText(null, ident);
             WorldPay wp = new WorldPay();
-            if (forwaredTransaction.Checked)
+            if (forwardTransaction.Checked)
             {
                 try
                 {
@@ -1690,7 +1688,7 @@ namespace ValreVik
         /// <summary>
         /// Runs after FormClosing has closed all devices; Application.Exit ends the message loop.
         /// </summary>
-        private void UniversalSDKDemo_FormClosed(object sender, FormClosedEventArgs e)
+        private void ValreVik_FormClosed(object sender, FormClosedEventArgs e)
         {
             formIsClosing = true;
             Application.Exit();
@@ -1879,7 +1877,7 @@ namespace ValreVik
         /// default. A number not in the list is still passed through. The chosen baud, 0 for the
         /// device default, goes to useSerialPort.
         /// </summary>
-        private void bTMagToolStripMenuItem_Click(object sender, EventArgs e)
+        private void serialDeviceToolStripMenuItem_Click(object sender, EventArgs e)
         {
             List<int> ports = getavailablePorts();
 
@@ -1992,7 +1990,7 @@ namespace ValreVik
         /// Baud Rate items act as a radio group: all are unchecked and the clicked one checked. The
         /// default item sets 0; any other item's text is the rate, e.g. "57600" gives 57600.
         /// </summary>
-        private void bDefault_Click(object sender, EventArgs e)
+        private void baudRate_Click(object sender, EventArgs e)
         {
             ToolStripMenuItem item = (ToolStripMenuItem)sender;
             this.bDefault.Checked = false;
@@ -2422,7 +2420,7 @@ namespace ValreVik
         /// <summary>
         /// Checks whether the Worldpay host can be reached and logs the answer to the shared box.
         /// </summary>
-        private void button2_Click(object sender, EventArgs e)
+        private void pingWorldPayButton_Click(object sender, EventArgs e)
         {
             WorldPay wp = new WorldPay();
             if (wp.hostReachable(false))
@@ -2438,7 +2436,7 @@ namespace ValreVik
         /// <summary>
         /// Lists stored transactions in the shared log; null or empty means none are stored.
         /// </summary>
-        private void button1_Click(object sender, EventArgs e)
+        private void retrieveStoredTransactionsButton_Click(object sender, EventArgs e)
         {
             WorldPay wp = new WorldPay();
             string retVal = wp.getSAFListing();
@@ -2460,13 +2458,13 @@ namespace ValreVik
         {
             if (storeTransaction.Checked)
             {
-                forwaredTransaction.Checked = false;
+                forwardTransaction.Checked = false;
             }
         }
 
-        private void forwaredTransaction_CheckedChanged(object sender, EventArgs e)
+        private void forwardTransaction_CheckedChanged(object sender, EventArgs e)
         {
-            if (forwaredTransaction.Checked)
+            if (forwardTransaction.Checked)
             {
                 storeTransaction.Checked = false;
             }

@@ -48,7 +48,7 @@ namespace ValreVik.Tests
         {
             Check(app, "storeTransaction", true);
             Type(app, "Amount", amount);
-            app.Click("ClearLogsButton");
+            app.Click("executeTransactionButton");
             app.WaitFor(UsbReader, "</StoredTransaction>");
             Check(app, "storeTransaction", false);
             return Regex.Match(app.Log(UsbReader), "<GUID>(.*)</GUID>").Groups[1].Value;
@@ -235,12 +235,12 @@ namespace ValreVik.Tests
             using (var app = new ValreVikApp())
             {
                 Type(app, "timeout", "");
-                app.Click("ClearLogsButton");
+                app.Click("executeTransactionButton");
                 app.WaitFor("app", "Invalid Timeout provided");
 
                 Type(app, "timeout", "30");
                 Type(app, "Amount", "12.34");
-                app.Click("ClearLogsButton");
+                app.Click("executeTransactionButton");
 
                 app.WaitFor(UsbReader, "Start Transaction Successful");
                 app.WaitFor(UsbReader, "TRANSACTION SUCCESSFUL");
@@ -263,7 +263,7 @@ namespace ValreVik.Tests
                 Check(app, "declinePartial", false);
                 Check(app, "msronly", true);
 
-                app.Click("ClearLogsButton");
+                app.Click("executeTransactionButton");
                 app.Answer("Bypass Signature", button: "Yes");
 
                 app.WaitFor(UsbReader, "SIGNATURE BYPASS");
@@ -284,27 +284,27 @@ namespace ValreVik.Tests
                 string forwarded = StoreTransaction(app, "3.21");
                 string deleted = StoreTransaction(app, "4.32");
 
-                app.Click("button1");
+                app.Click("retrieveStoredTransactionsButton");
                 app.WaitFor("app", forwarded);
                 app.WaitFor("app", deleted);
 
-                Check(app, "forwaredTransaction", true);
+                Check(app, "forwardTransaction", true);
                 Type(app, "forwardID", forwarded);
-                app.Click("ClearLogsButton");
+                app.Click("executeTransactionButton");
                 app.WaitFor(UsbReader, "Forward Transaction Request Sent Successful");
                 app.WaitFor(UsbReader, "<ApprovedAmount>3.21</ApprovedAmount>");
 
                 Check(app, "cbDelete", true);
                 Type(app, "forwardID", deleted);
                 Type(app, "tbPassword", "wrong");
-                app.Click("ClearLogsButton");
+                app.Click("executeTransactionButton");
                 app.WaitFor(UsbReader, "Delete Stored Transaction failed Error Code: 0x31: WRONG_PASSWORD");
                 Type(app, "tbPassword", "secret");
-                app.Click("ClearLogsButton");
+                app.Click("executeTransactionButton");
                 app.WaitFor(UsbReader, "Transaction successfully deleted from stored transactions");
 
                 app.UI(() => app.Get<TextBox>("sdkOutput").Text = "");
-                app.Click("button1");
+                app.Click("retrieveStoredTransactionsButton");
                 Assert.True(System.Threading.SpinWait.SpinUntil(() => app.Log("app").Length > 0, 5000));
                 Assert.DoesNotContain(forwarded, app.Log("app"));
                 Assert.DoesNotContain(deleted, app.Log("app"));
@@ -316,10 +316,10 @@ namespace ValreVik.Tests
         {
             using (var app = new ValreVikApp())
             {
-                Check(app, "forwaredTransaction", true);
+                Check(app, "forwardTransaction", true);
                 Type(app, "forwardID", "not-a-guid");
 
-                app.Click("ClearLogsButton");
+                app.Click("executeTransactionButton");
 
                 app.WaitFor("app", "Invalid Stored Transaction GUID provided");
             }
@@ -330,21 +330,21 @@ namespace ValreVik.Tests
         {
             using (var app = new ValreVikApp())
             {
-                app.Click("button2");
+                app.Click("pingWorldPayButton");
                 app.WaitFor("app", "Worldpay Servers Can Be Reached");
 
                 Environment.SetEnvironmentVariable("IDTECHSDK_WORLDPAY_HOST", "down");
                 try
                 {
-                    app.Click("button2");
+                    app.Click("pingWorldPayButton");
                     app.WaitFor("app", "Worldpay Servers Cannot Be Reached");
 
-                    app.Click("ClearLogsButton");
+                    app.Click("executeTransactionButton");
                     app.WaitFor(UsbReader, "Response received from Worldpay: HOST_UNREACHABLE");
                     Assert.Contains("9F0206000000000100", app.Log(UsbReader));
 
                     Check(app, "cbStore", true);
-                    app.Click("ClearLogsButton");
+                    app.Click("executeTransactionButton");
                     app.WaitFor(UsbReader, "</StoredTransaction>");
                 }
                 finally
@@ -360,10 +360,10 @@ namespace ValreVik.Tests
             using (var app = new ValreVikApp())
             {
                 Check(app, "msronly", true);
-                app.Click("ClearLogsButton");
+                app.Click("executeTransactionButton");
                 app.WaitFor(UsbReader, "PLEASE SWIPE CARD");
                 app.WaitFor(UsbReader, "Raw Data (HEX):");
-                Assert.Contains("PLEASE SWIPE CARD", app.UI(() => app.Get<Label>("label4").Text));
+                Assert.Contains("PLEASE SWIPE CARD", app.UI(() => app.Get<Label>("lcdMessageLabel").Text));
 
                 ConnectIP(app, "connectWithoutTLS12ToolStripMenuItem", "no.such.reader");
                 app.WaitFor("app", "Socket connection failed to: no.such.reader");
