@@ -78,9 +78,7 @@ namespace DordeVia.Model
             {
                 return ID;
             }
-            {
-                return _serialNumber;
-            }
+            return _serialNumber;
         }
 
         /// <summary>
@@ -132,7 +130,7 @@ namespace DordeVia.Model
         /// </summary>
         public void GetFirmwareVersionAction(object sender, EventArgs e)
         {
-            CommandGetDeviceFirmwareVersion command = (sender as CommandGetDeviceFirmwareVersion);
+            CommandGetDeviceFirmwareVersion command = sender as CommandGetDeviceFirmwareVersion;
             this._firmwareVersion = command.CurrentResponsePayload.ToString();
             _logger.Info("Device " + GetDeviceIdentifier() + ": set firmware version: " + _firmwareVersion);
         }
@@ -223,7 +221,7 @@ namespace DordeVia.Model
 
         private void CommandFinished(object sender, ResponseStatus e)
         {
-            _currentCommands.TryRemove((sender as ClientCommand).Id, out var temp);
+            _currentCommands.TryRemove((sender as ClientCommand).Id, out _);
         }
 
         /// <summary>

@@ -23,7 +23,7 @@ namespace DordeVia.Model.Client
             // does not change it.
             if (getTargetIdentifierAction != null)
             {
-                _callerIdentifier = getTargetIdentifierAction != null ? getTargetIdentifierAction() : null;
+                _callerIdentifier = getTargetIdentifierAction();
             }
 
             // getTargetAction is called without a null check, so it is required; Add throws if

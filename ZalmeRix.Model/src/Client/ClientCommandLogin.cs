@@ -24,13 +24,13 @@ namespace ZalmeRix.Model.Client
         }
         public override IServerResponseData GetResponse(object response)
         {
-            var reponseObject = response as JObject;
+            var responseObject = response as JObject;
             IServerResponseData loginResponseData = null;
-            if (reponseObject != null)
+            if (responseObject != null)
             {
                 // Payloads that are not JObject, such as strings or arrays, give a null payload
                 // instead of throwing.
-                loginResponseData = ((JToken)response).ToObject<LoginResponseData>();
+                loginResponseData = responseObject.ToObject<LoginResponseData>();
             }
             return loginResponseData;
         }

@@ -231,7 +231,7 @@ namespace ZalmeRix.Model.Server
             // throws, and the whole object is then not created.
             _dateTime = data.GetValue("DateTime").ToObject<List<byte>>();
             _readerModelNumber = data.GetValue("ReaderModelNumber").Value<string>();
-            _firmwareVesion = data.GetValue("FirmwareVersion").Value<string>();
+            _firmwareVersion = data.GetValue("FirmwareVersion").Value<string>();
             _hardwareVersion = data.GetValue("HardwareVersion").Value<string>();
             _serialNumber = data.GetValue("SerialNumber").Value<string>();
             _lastSwipe = data.GetValue("LastSwipe").ToObject<List<byte>>();
@@ -252,7 +252,7 @@ namespace ZalmeRix.Model.Server
         /// </summary>
         private List<byte> DateTime => _dateTime;
         public String ReaderModelNumber => _readerModelNumber;
-        public String FirmwareVersion => _firmwareVesion;
+        public String FirmwareVersion => _firmwareVersion;
         public String HardwareVersion => _hardwareVersion;
         public String SerialNumber => _serialNumber;
         private List<byte> LastSwipe => _lastSwipe;
@@ -269,7 +269,7 @@ namespace ZalmeRix.Model.Server
 
         private List<byte> _dateTime = new List<byte>();
         private string _readerModelNumber = "0";
-        private string _firmwareVesion = "0";
+        private string _firmwareVersion = "0";
         private string _hardwareVersion = "0";
         private string _serialNumber = "0";
         private List<byte> _lastSwipe = new List<byte>();

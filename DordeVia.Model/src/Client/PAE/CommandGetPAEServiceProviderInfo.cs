@@ -20,7 +20,7 @@ namespace DordeVia.Model.Client.PAE {
             if (response != null) {
                 // The reply arrives wrapped. Its Payload is a JSON string that needs a second
                 // deserialization.
-                var res = (JObject.FromObject(response)).ToObject<CommandCallServiceFunctionResponseData>();
+                var res = JObject.FromObject(response).ToObject<CommandCallServiceFunctionResponseData>();
                 // A null wrapper or an empty payload string leaves the result null. Only a
                 // non-empty string is parsed into CommandGetPAEServiceProviderInfoData.
                 if (res != null && !String.IsNullOrEmpty(res.Payload))

@@ -31,7 +31,7 @@ namespace DordeVia.Model.Client.PAE
             {
                 // The reply is round-tripped through a JObject to map whatever object the
                 // transport delivered onto the typed response wrapper.
-                var serviceResponseData = ((Newtonsoft.Json.Linq.JToken)Newtonsoft.Json.Linq.JObject.FromObject(response)).ToObject<CommandCallServiceFunctionResponseData>();
+                var serviceResponseData = Newtonsoft.Json.Linq.JObject.FromObject(response).ToObject<CommandCallServiceFunctionResponseData>();
                 if (serviceResponseData != null && !string.IsNullOrEmpty(serviceResponseData.Payload))
                 {
                     serverResponseData = JsonConvert.DeserializeObject<CommandPAEGetCurrentStatusData>(serviceResponseData.Payload);

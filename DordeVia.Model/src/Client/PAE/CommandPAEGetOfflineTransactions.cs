@@ -38,7 +38,7 @@ namespace DordeVia.Model.Client.PAE
             IServerResponseData serverResponseData = null;
             if (response != null)
             {
-                var serviceResponseData = ((Newtonsoft.Json.Linq.JToken)Newtonsoft.Json.Linq.JObject.FromObject(response)).ToObject<CommandCallServiceFunctionResponseData>();
+                var serviceResponseData = Newtonsoft.Json.Linq.JObject.FromObject(response).ToObject<CommandCallServiceFunctionResponseData>();
                 if (serviceResponseData != null && !string.IsNullOrEmpty(serviceResponseData.Payload))
                 {
                     serverResponseData = JsonConvert.DeserializeObject<CommandPAEGetOfflineTransactionsData>(serviceResponseData.Payload);

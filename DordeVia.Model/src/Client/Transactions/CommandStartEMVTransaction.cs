@@ -42,7 +42,7 @@ namespace DordeVia.Model.Client.Transactions
         {
             // The client waits three seconds longer than the reader's own timeout, so a
             // reader-side timeout can still be reported. For example, 60 gives 63 seconds.
-            _timeout = new TimeSpan(0, 0, (int)data.TransactionTimeout + 3);
+            _timeout = new TimeSpan(0, 0, data.TransactionTimeout + 3);
             _attachedContent.Add("Data", data);
         }
 
@@ -53,7 +53,7 @@ namespace DordeVia.Model.Client.Transactions
             // A null response gives null. Otherwise the reply is reshaped through a JObject into
             // the typed result.
             if (response != null)
-                ret = (JObject.FromObject(response)).ToObject<StartTransactionResponseData>();
+                ret = JObject.FromObject(response).ToObject<StartTransactionResponseData>();
 
             return ret;
         }

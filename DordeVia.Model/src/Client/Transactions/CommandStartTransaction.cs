@@ -60,7 +60,7 @@ namespace DordeVia.Model.Client.Transactions
         {
             // Allows three seconds beyond the reader timeout before the client stops waiting. For
             // example, 30 gives 33 seconds, and the ushort maximum of 65535 gives 65538.
-            _timeout = new TimeSpan(0, 0, (int)data.TransactionTimeout + 3);
+            _timeout = new TimeSpan(0, 0, data.TransactionTimeout + 3);
             _attachedContent.Add("Data", data);
         }
 
@@ -70,7 +70,7 @@ namespace DordeVia.Model.Client.Transactions
             // A null response gives null. Otherwise the untyped reply is converted through a
             // JObject into StartTransactionResponseData.
             if (response != null)
-                ret = (JObject.FromObject(response)).ToObject<StartTransactionResponseData>();
+                ret = JObject.FromObject(response).ToObject<StartTransactionResponseData>();
             return ret;
         }
 

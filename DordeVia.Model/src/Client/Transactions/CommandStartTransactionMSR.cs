@@ -29,7 +29,7 @@ namespace DordeVia.Model.Client.Transactions
     {
         ZalmeRix.Model.Server.IServerResponseData ret = null;
         if (response != null)
-            ret = (JObject.FromObject(response)).ToObject<StartTransactionResponseData>();
+            ret = JObject.FromObject(response).ToObject<StartTransactionResponseData>();
         return ret;
     }
 
