@@ -1545,7 +1545,7 @@ namespace ValreVik
                         pass = tbPassword.Text;
                     }
 
-                    // The last argument of forwardTransaction is false. cbDelete chooses between
+                    // The last argument of wp.forwardTransaction is false. cbDelete chooses between
                     // deleting and forwarding the stored transaction, and the password is sent
                     // only when usePassword is checked. Any exception, such as a malformed GUID,
                     // is reported as an invalid stored transaction GUID in the shared log.
